@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// Kills the owning civilian on a limb hit from a live enemy, spikes or a bullet, and attaches a
+/// balloon on a balloon shot.
+/// </summary>
+public class CivilianBodyPart : MonoBehaviour {
+
+	public Civilian civilian;
+	
+	void Start () 
+	{}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	void OnCollisionEnter2D(Collision2D colObj)
+	{
+		if(colObj.gameObject.tag == "enemy" )
+		{
+			// A contact with an enemy counts only while that enemy is alive, whether it touches
+			// with its main body, a ragdoll limb or a ragdoll head.
+			if((colObj.gameObject.GetComponent<Enemy>()!= null && colObj.gameObject.GetComponent<Enemy>().isAlive)||(colObj.gameObject.GetComponent<RagDollBodyPart>()!=null && colObj.gameObject.GetComponent<RagDollBodyPart>().enemyObj.isAlive ||colObj.gameObject.GetComponent<RagdollHead>()!=null && colObj.gameObject.GetComponent<RagdollHead>().enemyObj.isAlive))
+				civilian.die();
+		}
+
+		if(colObj.gameObject.tag == "Spikes" )
+		{
+			civilian.die();
+
+		}
+
+		if(colObj.gameObject.tag == "Bullet" )
+		{
+			civilian.die();
+
+		}
+
+		if(colObj.gameObject.tag == "BaloonShot" )
+		{
+			civilian.attachBallon(colObj);
+		}
+	}
+}
