@@ -16,6 +16,7 @@ public class GameplayController : MonoBehaviour {
 		
 		public void startGame ()
 		{
+				Constant.isGameStarted = true;
 		}
 
 

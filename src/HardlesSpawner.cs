@@ -15,9 +15,7 @@ public class HardlesSpawner : MonoBehaviour {
 
 	public void showHardle(GameObject Obj){
 		pos = Obj.transform.localPosition;
-		// The int range excludes its upper bound, so only 0 or 1 is drawn and the third hurdle is
-		// never chosen.
-		int hurdleNum = Random.Range (Constant.ZERO, Constant.THREE -Constant.ONE);
+		int hurdleNum = Random.Range (Constant.ZERO, Constant.THREE);
 		onHardleSelection (hurdleNum);
 	}
 

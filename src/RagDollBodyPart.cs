@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RagDollBodyPart : MonoBehaviour
+{
+	public Enemy enemyObj;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RagdollHead : MonoBehaviour
+{
+	public Enemy enemyObj;
+}

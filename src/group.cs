@@ -1,0 +1,7 @@
+/// <summary>
+/// A swarm entry of the spawner, set in the editor.
+/// </summary>
+[System.Serializable]
+public class group
+{
+}

@@ -1,0 +1,7 @@
+// Stand-in for the HOTween tween library: the scripts only import its namespace.
+namespace Holoville.HOTween
+{
+	class NamespaceMarker
+	{
+	}
+}
