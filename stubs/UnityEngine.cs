@@ -79,7 +79,10 @@ namespace UnityEngine
 			copy.SetActive (source.activeSelf);
 			copies [source] = copy;
 			copies [source.transform] = copy.transform;
-			CopyFields (source.transform, copy.transform, copies);
+			copy.transform.localPosition = source.transform.localPosition;
+			copy.transform.localScale = source.transform.localScale;
+			copy.transform.localRotation = source.transform.localRotation;
+			copy.transform.localEulerAngles = source.transform.localEulerAngles;
 			copy.transform.parentTransform = parent;
 			if (parent != null)
 				parent.children.Add (copy.transform);
@@ -99,11 +102,8 @@ namespace UnityEngine
 			for (Type type = from.GetType (); type != typeof(Component); type = type.BaseType) {
 				if (type == typeof(MonoBehaviour))
 					continue;
-				foreach (FieldInfo field in type.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (field.Name == "children" || field.Name == "parentTransform")
-						continue;
+				foreach (FieldInfo field in type.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					field.SetValue (to, CopyOf (field.GetValue (from), copies));
-				}
 			}
 		}
 
@@ -675,8 +675,8 @@ namespace UnityEngine
 			routine.yieldedIn = frame;
 		}
 
-		// Calls a message method by name, public or not, as the engine does; false when it has none.
-		internal static bool Call (MonoBehaviour behaviour, string methodName, params object[] args)
+		// Calls a message method by name, public or not, as the engine does; nothing when it has none.
+		internal static void Call (MonoBehaviour behaviour, string methodName, params object[] args)
 		{
 			for (Type type = behaviour.GetType (); type != typeof(MonoBehaviour); type = type.BaseType) {
 				foreach (MethodInfo method in type.GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
@@ -689,10 +689,9 @@ namespace UnityEngine
 					} catch (TargetInvocationException e) {
 						ExceptionDispatchInfo.Capture (e.InnerException).Throw ();
 					}
-					return true;
+					return;
 				}
 			}
-			return false;
 		}
 	}
 }
