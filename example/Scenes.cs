@@ -89,6 +89,9 @@ public static class Scenes
 		scene.weaponStore.WeaponsStorePanel = weaponsPanel;
 		Make ("PaintPanel", null, "CustomPanels");
 
+		foreach (string[] prefabs in new string[][] { CarUpgradesConstants.redCarPrefabs, CarUpgradesConstants.OrangeCarPrefabs, CarUpgradesConstants.GreenCarPrefabs, CarUpgradesConstants.PurpleCarPrefabs, CarUpgradesConstants.WhiteCarPrefabs })
+			foreach (string prefab in prefabs)
+				Resources.prefabTags [prefab] = "PaintShopCar";
 		GameObject card = Make ("CarCard", null, "CarPanel");
 		scene.card = card.AddComponent<CarStoreObjectHandler> ();
 		scene.card.carName = Text ("CarName", card);

@@ -476,10 +476,20 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		// The game's art is missing: every prefab is a blank placeholder named after its path.
+		/// <summary>
+		/// The host's part, not Unity API: the tag that the prefab at a path carries, as the editor set it.
+		/// </summary>
+		public static Dictionary<string, string> prefabTags = new Dictionary<string, string> ();
+
+		// The game's art is missing: every prefab is a blank placeholder named after its path, with
+		// the tag that the host gives for that path, if any.
 		public static Object Load (string path)
 		{
-			return new GameObject (path, false);
+			GameObject prefab = new GameObject (path, false);
+			string tag;
+			if (prefabTags.TryGetValue (path, out tag))
+				prefab.tag = tag;
+			return prefab;
 		}
 	}
 

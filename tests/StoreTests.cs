@@ -36,6 +36,10 @@ public class StoreTests : SceneTest
 		Assert.False (store.card.buyButton.activeSelf);
 		Assert.True (store.card.carUnlockLevel.gameObject.activeSelf);
 		Assert.Equal ("3", store.card.carUnlockLevel.text);
+		foreach (GameObject display in new GameObject[] { store.card.carlargeDisplay, store.card.carSmallDisplay }) {
+			Assert.Equal (1, display.transform.childCount);
+			Assert.Equal ("OrangeCar3(Clone)", display.transform.GetChild (0).name);
+		}
 	}
 
 	[Fact]
