@@ -244,7 +244,7 @@ public class EnemySpawnerScriptCSS : MonoBehaviour {
 	float getSpawnDelta(){
 		// Every countToSpawnCommulative-th spawn starts a burst step with zero delay.
 		// getSpawnPoint reads the zero delay to pick lanes in sequence.
-		if (spawnCount != 0 && spawnCount % countToSpawnCommulative == 0 && swarmCount <= commulativeEnemySpawnCount) {
+		if (spawnCount != 0 && spawnCount % countToSpawnCommulative == 0 && swarmCount < commulativeEnemySpawnCount) {
 			swarmCount++;
 			timeToSpawn = 0f;
 			return 0f;
@@ -345,7 +345,8 @@ public class EnemySpawnerScriptCSS : MonoBehaviour {
 			// During a burst, swarmCount picks lanes in order from the first, since it is at least
 			// one after getSpawnDelta.
 			if(swarmCount <= SpawnPoints.Count){
-				return SpawnPoints[swarmCount - Constant.ONE];
+				count = swarmCount - Constant.ONE;
+				return SpawnPoints[count];
 			} else {
 				return SpawnPoints [count];
 			}

@@ -83,8 +83,9 @@ public class LeaderBoardHandler : MonoBehaviour {
 			autoScrollableArea.ContentLayoutContainer.RemoveLayout(tempLayout);
 			Destroy(tempLayout.gameObject);
 		} 
-		// New rows are added only after old ones are destroyed, so repeated calls do not stack
-		// entries.
+		// New rows are added only after old ones are destroyed and an earlier adding run is
+		// stopped, so repeated calls do not stack entries.
+		StopAllCoroutines ();
 		StartCoroutine (AddSomeItemsAuto (fbItems));
 
 

@@ -38,7 +38,7 @@ public class MoveEnmy : MonoBehaviour
 														"easetype", iTween.EaseType.linear,
 											"looptype", iTween.LoopType.pingPong, "islocal", true));
 
-				iTween.RotateTo (gameObject, iTween.Hash ("rotation", new Vector3 (this.transform.localRotation.x, this.transform.localRotation.y, this.transform.localRotation.z - zValue),
+				iTween.RotateTo (gameObject, iTween.Hash ("rotation", new Vector3 (this.transform.localEulerAngles.x, this.transform.localEulerAngles.y, this.transform.localEulerAngles.z - zValue),
 											 "time", time,
 											 "looptype", iTween.LoopType.pingPong,
 											 "easetype", iTween.EaseType.linear, "islocal", true));

@@ -18,8 +18,8 @@ public class PowerUpHandler : MonoBehaviour
 
 	private Vector3 powerUpPosition ;
 	/// <summary>
-	/// After the first getPowerUp this holds running totals. For example, 0.3, 0.4, 0.1, 0.1 become
-	/// 0.3, 0.7, 0.8, 0.9.
+	/// Holds each slot's current weight; getPowerUp matches the draw against their running totals.
+	/// For example, 0.3, 0.4, 0.1, 0.1 run to 0.3, 0.7, 0.8, 0.9.
 	/// </summary>
 	private float[] cumulativeProbability ;
 	private float[] PowerUpProbabilityDelta ;
@@ -65,14 +65,13 @@ public class PowerUpHandler : MonoBehaviour
 		}
 
 		/// <summary>
-		/// The spawned item comes from showPowerUp's uniform pick. The weighted result is only used
-		/// to update the table.
+		/// The spawned item is the weighted pick, which also updates the table.
 		/// </summary>
 		public void checkAndCalulatePowerUpProbability (Vector3 powerUpPos)
 		{
 				powerUpPosition = powerUpPos;
 				var  powerUpType = getPowerUp ();
-				showPowerUp ();
+				onPowerUpRecieved (powerUpType);
 		}
 
 		/// <summary>
@@ -82,22 +81,18 @@ public class PowerUpHandler : MonoBehaviour
 		{
 
 				for (int i = 0; i < PowerUpProbabilityDelta.Length; i++) {
-						PowerUpProbabilityDelta [ i ] = PowerUpProbabilityDelta [ i ] / ( 4f * cumulativeProbability [ i ] / commulativeSpawnProbability );
+						PowerUpProbabilityDelta [ i ] = cumulativeProbability [ i ] / ( 4f * cumulativeProbability [ i ] / commulativeSpawnProbability );
 				}
 		}
 
 		/// <summary>
-		/// Turns the per-slot values in place into running totals. It also resets the draw bound to
-		/// the last running total.
+		/// Resets the draw bound to the total of the per-slot weights.
 		/// </summary>
 		private void calculateCommulativeProbability ()
 		{
 				commulativeSpawnProbability = 0;
-				int i = 0;
 				foreach (float probability in cumulativeProbability) {
 						commulativeSpawnProbability += probability;
-
-						cumulativeProbability [ i++ ] = commulativeSpawnProbability;
 				}
 
 
@@ -128,6 +123,7 @@ public class PowerUpHandler : MonoBehaviour
 								selectedPowerUp = i;
 								break;
 						}
+						dedicatedSpawnProbablility -= cumulativeProbability [ i ];
 				}
 
 				// The chosen slot is raised by one and then lowered by its delta before the totals

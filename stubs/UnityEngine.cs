@@ -81,7 +81,6 @@ namespace UnityEngine
 			copies [source.transform] = copy.transform;
 			copy.transform.localPosition = source.transform.localPosition;
 			copy.transform.localScale = source.transform.localScale;
-			copy.transform.localRotation = source.transform.localRotation;
 			copy.transform.localEulerAngles = source.transform.localEulerAngles;
 			copy.transform.parentTransform = parent;
 			if (parent != null)
@@ -296,6 +295,11 @@ namespace UnityEngine
 			Engine.StartRoutine (this, routine);
 		}
 
+		public void StopAllCoroutines ()
+		{
+			Engine.StopRoutines (this);
+		}
+
 		public void InvokeRepeating (string methodName, float time, float repeatRate)
 		{
 			Engine.repeats.Add (new Engine.Repeat { owner = this, method = methodName, next = Time.time + time, rate = repeatRate });
@@ -308,7 +312,6 @@ namespace UnityEngine
 		internal List<Transform> children = new List<Transform> ();
 		public Vector3 localPosition;
 		public Vector3 localScale = new Vector3 (1f, 1f, 1f);
-		public Quaternion localRotation = new Quaternion (0f, 0f, 0f, 1f);
 		public Vector3 localEulerAngles;
 
 		public Transform parent {
@@ -396,19 +399,6 @@ namespace UnityEngine
 		public override string ToString ()
 		{
 			return string.Format ("({0:0.##}, {1:0.##}, {2:0.##})", x, y, z);
-		}
-	}
-
-	public struct Quaternion
-	{
-		public float x, y, z, w;
-
-		public Quaternion (float x, float y, float z, float w)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = z;
-			this.w = w;
 		}
 	}
 
@@ -632,7 +622,7 @@ namespace UnityEngine
 				foreach (Routine routine in routines.ToArray ()) {
 					if (routine.owner.destroyed)
 						routines.Remove (routine);
-					else if (frame > routine.yieldedIn && Time.time >= routine.resumeAt - 0.0001f)
+					else if (routines.Contains (routine) && frame > routine.yieldedIn && Time.time >= routine.resumeAt - 0.0001f)
 						Step (routine);
 				}
 				foreach (Repeat repeat in repeats.ToArray ()) {
@@ -665,6 +655,11 @@ namespace UnityEngine
 			Routine routine = new Routine { owner = owner, body = body };
 			routines.Add (routine);
 			Step (routine);
+		}
+
+		internal static void StopRoutines (MonoBehaviour owner)
+		{
+			routines.RemoveAll (routine => routine.owner == owner);
 		}
 
 		static void Step (Routine routine)

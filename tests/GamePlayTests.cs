@@ -115,6 +115,21 @@ public class GamePlayTests : SceneTest
 	}
 
 	[Fact]
+	public void BurstPutsUnitsInLanesInTurnAndAnotherBurstFollows ()
+	{
+		Engine.Run (0.02f);
+		Set (game.spawner, "countToSpawnCommulative", 3);
+		Set (game.spawner, "commulativeEnemySpawnCount", 3);
+		Set (game.spawner, "spawnCount", 3);
+		for (int lane = 0; lane < 3; lane++) {
+			Assert.Equal (0f, (float)Call (game.spawner, "getSpawnDelta"));
+			Call (game.spawner, "getUnit");
+			Assert.Equal (lane, Get<int> (game.spawner, "count"));
+		}
+		Assert.Equal (0.1f, (float)Call (game.spawner, "getSpawnDelta"));
+	}
+
+	[Fact]
 	public void TwoSpawnsInARowNeverShareALane ()
 	{
 		Engine.Run (0.02f);
@@ -302,5 +317,28 @@ public class GamePlayTests : SceneTest
 		Assert.Single (shown);
 		Assert.Contains (shown [0].name, new string[] { "DoubleFire(Clone)", "DoubleScores(Clone)", "Magnet(Clone)", "BonusStar(Clone)" });
 		Assert.Equal (6f, shown [0].transform.localPosition.y);
+
+		Set (game.powerUps, "cumulativeProbability", new float[] { 0f, 0f, 0f, 1f });
+		Set (game.powerUps, "commulativeSpawnProbability", 1f);
+		int bonus = Count ("BonusStar(Clone)");
+		for (int i = 0; i < 5; i++)
+			game.powerUps.checkAndCalulatePowerUpProbability (new Vector3 (0f, 0f, 0f));
+		Assert.Equal (bonus + 5, Count ("BonusStar(Clone)"));
+	}
+
+	[Fact]
+	public void PowerUpWeightsPickEveryTypeAndEachPickMovesOnlyItsOwn ()
+	{
+		Engine.Run (0.02f);
+		game.powerUps.getPowerUp ();
+		game.powerUps.getPowerUp ();
+		Assert.Equal (0.9f + 2 * 0.775f, Get<float> (game.powerUps, "commulativeSpawnProbability"), 4);
+		var picked = new HashSet<Constant.PowerUpType> ();
+		for (int i = 0; i < 100; i++) {
+			Set (game.powerUps, "cumulativeProbability", new float[] { 0.3f, 0.4f, 0.1f, 0.1f });
+			Set (game.powerUps, "commulativeSpawnProbability", 0.9f);
+			picked.Add (game.powerUps.getPowerUp ());
+		}
+		Assert.Equal (4, picked.Count);
 	}
 }
