@@ -27,13 +27,6 @@ public class WeaponStoreHandler : MonoBehaviour
 
 		private void doneButtonPressed ()
 		{
-				try {
-						try{
-						}catch{
-						
-						}
-				} catch {
-				}
 				// Loading the gameplay scene replaces this store scene.
 				Application.LoadLevel (Constant.SceneNames.GamePlayScene);
 		}
