@@ -430,34 +430,25 @@ public class EnemySpawnerScriptCSS : MonoBehaviour {
 	GameObject getNewUnit(int id, Vector3 pos){
 		// Case order must match the Constant.EnemyType values that index the probability arrays.
 		// Unknown ids return null.
-		switch ((int)id) {
+		switch (id) {
 		case (int)Constant.EnemyType.GREENCAR: 
-			CarBO ginstance = ObjectPool.Spawn<CarBO> (greenCar);
-			return ginstance.gameObject;
+			return ObjectPool.Spawn<CarBO> (greenCar).gameObject;
 		case (int)Constant.EnemyType.WHITECAR: 
-			CarBO wginstance = ObjectPool.Spawn<CarBO> (whilteCar);
-			return wginstance.gameObject;
+			return ObjectPool.Spawn<CarBO> (whilteCar).gameObject;
 		case (int)Constant.EnemyType.ORANGECAR: 
-			CarBO oginstance = ObjectPool.Spawn<CarBO> (OrangeCar);
-			return oginstance.gameObject;
+			return ObjectPool.Spawn<CarBO> (OrangeCar).gameObject;
 		case (int)Constant.EnemyType.PURPLECAR: 
-			CarBO pginstance = ObjectPool.Spawn<CarBO> (PurpleCar);
-			return pginstance.gameObject;
+			return ObjectPool.Spawn<CarBO> (PurpleCar).gameObject;
 		case (int)Constant.EnemyType.TRUCK1: 
-			CarBO t1instance = ObjectPool.Spawn<CarBO> (truck1);
-			return t1instance.gameObject;			
+			return ObjectPool.Spawn<CarBO> (truck1).gameObject;
 		case (int)Constant.EnemyType.TRUCK2: 
-			CarBO t2instance = ObjectPool.Spawn<CarBO> (truck2);
-			return t2instance.gameObject;
+			return ObjectPool.Spawn<CarBO> (truck2).gameObject;
 		case (int)Constant.EnemyType.HURDLE1:
-			HurdlesHandler h1instance = ObjectPool.Spawn<HurdlesHandler>(hurdle1);
-			return h1instance.gameObject;
+			return ObjectPool.Spawn<HurdlesHandler>(hurdle1).gameObject;
 		case (int)Constant.EnemyType.HURDLE2:
-			HurdlesHandler h2instance = ObjectPool.Spawn<HurdlesHandler>(hurdle2);
-			return h2instance.gameObject;
+			return ObjectPool.Spawn<HurdlesHandler>(hurdle2).gameObject;
 		case (int)Constant.EnemyType.HURDLE3:
-			HurdlesHandler h3instance = ObjectPool.Spawn<HurdlesHandler>(hurdle3);
-			return h3instance.gameObject;
+			return ObjectPool.Spawn<HurdlesHandler>(hurdle3).gameObject;
 		default: return null;
 		}
 	}

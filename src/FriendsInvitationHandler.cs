@@ -17,9 +17,7 @@ public class FriendsInvitationHandler : MonoBehaviour {
 	/// after loading. This spreads the instantiation over frames.
 	/// </summary>
 	private IEnumerator AddSomeItemsAuto( List<Profile> fbItems) {
-		var numToAdd = fbItems.Count;
-		
-		for (int i = 0; i < numToAdd; i++) 
+		for (int i = 0; i < fbItems.Count; i++) 
 		{
 			tk2dUILayout layout = GameObject.Instantiate(prefabForFriends.GetComponent<tk2dUILayout>()) as tk2dUILayout;
 			

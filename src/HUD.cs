@@ -91,8 +91,7 @@ public class HUD : MonoBehaviour
 		{
 				if (Constant.isGameStarted && !Constant.isGamePaused) {
 						Constant.distance++;
-						int distInMeters = Constant.distance;
-						DistanceTravelled.text = distInMeters.ToString ();
+						DistanceTravelled.text = Constant.distance.ToString ();
 				}
 		}
 

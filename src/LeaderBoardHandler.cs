@@ -19,9 +19,7 @@ public class LeaderBoardHandler : MonoBehaviour {
 
 
 	private IEnumerator AddSomeItemsAuto( List<LeaderboardEntry> fbItems) {
-		var numToAdd = fbItems.Count;
-		
-		for (int i = 0; i < numToAdd; i++) 
+		for (int i = 0; i < fbItems.Count; i++) 
 		{
 			// Rows are created one per entry, with a physics-step wait before layout and a 0.2
 			// second pause after each.

@@ -70,8 +70,7 @@ public class PowerUpHandler : MonoBehaviour
 		public void checkAndCalulatePowerUpProbability (Vector3 powerUpPos)
 		{
 				powerUpPosition = powerUpPos;
-				var  powerUpType = getPowerUp ();
-				onPowerUpRecieved (powerUpType);
+				onPowerUpRecieved (getPowerUp ());
 		}
 
 		/// <summary>

@@ -202,8 +202,7 @@ public class UpgradesHandler : MonoBehaviour
 		{
 				// Indexed by the current level, so the table needs an entry at each level up to
 				// the maximum.
-				Color bulletColor = ( Color )CarUpgradesConstants.fireColorValue [ level ];
-				upgradeSprite.GetComponent<tk2dSprite> ().color = bulletColor;
+				upgradeSprite.GetComponent<tk2dSprite> ().color = CarUpgradesConstants.fireColorValue [ level ];
 		}
 
 		private void UpdateProgressBar ()
