@@ -187,9 +187,9 @@ public class CarStoreObjectHandler : MonoBehaviour
 	
 	private void destroyCarObeject()
 	{
-		foreach(GameObject tre in GameObject.FindGameObjectsWithTag("PaintShopCar"))
+		foreach(GameObject paintShopCar in GameObject.FindGameObjectsWithTag("PaintShopCar"))
 		{
-			Destroy(tre);
+			Destroy(paintShopCar);
 		}
 	}
 }

@@ -21,7 +21,7 @@ public class PowerUpHandler : MonoBehaviour
 	/// Holds each slot's current weight; getPowerUp matches the draw against their running totals.
 	/// For example, 0.3, 0.4, 0.1, 0.1 run to 0.3, 0.7, 0.8, 0.9.
 	/// </summary>
-	private float[] cumulativeProbability ;
+	private float[] powerUpProbability ;
 	private float[] PowerUpProbabilityDelta ;
 
 	/// <summary>
@@ -46,7 +46,7 @@ public class PowerUpHandler : MonoBehaviour
 				powerUpArray [ 3 ] = Constant.PowerUpType.BONUS;
 
 
-				cumulativeProbability = new float[ 4 ];
+				powerUpProbability = new float[ 4 ];
 				PowerUpProbabilityDelta = new float[ 4 ];
 
 				// Totals the weights before the array is filled, so the first draw uses the range
@@ -56,10 +56,10 @@ public class PowerUpHandler : MonoBehaviour
 				commulativeSpawnProbability += doubleFireProbablity;
 				commulativeSpawnProbability += bonusProbabilty;
 
-				cumulativeProbability [ 0 ] = MangetProbability;
-				cumulativeProbability [ 1 ] = doubleScoreProbility;
-				cumulativeProbability [ 2 ] = doubleFireProbablity;
-				cumulativeProbability [ 3 ] = bonusProbabilty;
+				powerUpProbability [ 0 ] = MangetProbability;
+				powerUpProbability [ 1 ] = doubleScoreProbility;
+				powerUpProbability [ 2 ] = doubleFireProbablity;
+				powerUpProbability [ 3 ] = bonusProbabilty;
 
 				calculatePowerUpProbabilityDelta ();
 		}
@@ -80,7 +80,7 @@ public class PowerUpHandler : MonoBehaviour
 		{
 
 				for (int i = 0; i < PowerUpProbabilityDelta.Length; i++) {
-						PowerUpProbabilityDelta [ i ] = cumulativeProbability [ i ] / ( 4f * cumulativeProbability [ i ] / commulativeSpawnProbability );
+						PowerUpProbabilityDelta [ i ] = powerUpProbability [ i ] / ( 4f * powerUpProbability [ i ] / commulativeSpawnProbability );
 				}
 		}
 
@@ -90,7 +90,7 @@ public class PowerUpHandler : MonoBehaviour
 		private void calculateCommulativeProbability ()
 		{
 				commulativeSpawnProbability = 0;
-				foreach (float probability in cumulativeProbability) {
+				foreach (float probability in powerUpProbability) {
 						commulativeSpawnProbability += probability;
 				}
 
@@ -100,7 +100,7 @@ public class PowerUpHandler : MonoBehaviour
 		private void updatePowerUpProbability (int spawnedUnit)
 		{
 
-				cumulativeProbability [ spawnedUnit ] -= PowerUpProbabilityDelta [ spawnedUnit ];
+				powerUpProbability [ spawnedUnit ] -= PowerUpProbabilityDelta [ spawnedUnit ];
 
 		}
 
@@ -114,20 +114,20 @@ public class PowerUpHandler : MonoBehaviour
 		{
 				// A draw of exactly the bound still matches the last slot, because the comparison
 				// below is less-than-or-equal.
-				float dedicatedSpawnProbablility = Random.Range (0f, commulativeSpawnProbability);
+				float selectionProbability = Random.Range (0f, commulativeSpawnProbability);
 
 
-				for (int i = 0; i < cumulativeProbability.Length; i++) {
-						if (dedicatedSpawnProbablility <= cumulativeProbability [ i ]) {
+				for (int i = 0; i < powerUpProbability.Length; i++) {
+						if (selectionProbability <= powerUpProbability [ i ]) {
 								selectedPowerUp = i;
 								break;
 						}
-						dedicatedSpawnProbablility -= cumulativeProbability [ i ];
+						selectionProbability -= powerUpProbability [ i ];
 				}
 
 				// The chosen slot is raised by one and then lowered by its delta before the totals
 				// are recomputed.
-				cumulativeProbability [ selectedPowerUp ]++;
+				powerUpProbability [ selectedPowerUp ]++;
 				updatePowerUpProbability (selectedPowerUp);
 				calculateCommulativeProbability ();
        

@@ -318,7 +318,7 @@ public class GamePlayTests : SceneTest
 		Assert.Contains (shown [0].name, new string[] { "DoubleFire(Clone)", "DoubleScores(Clone)", "Magnet(Clone)", "BonusStar(Clone)" });
 		Assert.Equal (6f, shown [0].transform.localPosition.y);
 
-		Set (game.powerUps, "cumulativeProbability", new float[] { 0f, 0f, 0f, 1f });
+		Set (game.powerUps, "powerUpProbability", new float[] { 0f, 0f, 0f, 1f });
 		Set (game.powerUps, "commulativeSpawnProbability", 1f);
 		int bonus = Count ("BonusStar(Clone)");
 		for (int i = 0; i < 5; i++)
@@ -335,7 +335,7 @@ public class GamePlayTests : SceneTest
 		Assert.Equal (0.9f + 2 * 0.775f, Get<float> (game.powerUps, "commulativeSpawnProbability"), 4);
 		var picked = new HashSet<Constant.PowerUpType> ();
 		for (int i = 0; i < 100; i++) {
-			Set (game.powerUps, "cumulativeProbability", new float[] { 0.3f, 0.4f, 0.1f, 0.1f });
+			Set (game.powerUps, "powerUpProbability", new float[] { 0.3f, 0.4f, 0.1f, 0.1f });
 			Set (game.powerUps, "commulativeSpawnProbability", 0.9f);
 			picked.Add (game.powerUps.getPowerUp ());
 		}
